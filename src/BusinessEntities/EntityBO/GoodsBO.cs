@@ -1,0 +1,6 @@
+namespace BusinessEntities.EntityBO
+{
+    internal class GoodsBO
+    {
+    }
+}
