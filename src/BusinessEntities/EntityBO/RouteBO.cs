@@ -80,7 +80,8 @@ namespace BusinessEntities.EntityBO
             var route = context.ROUTES.Find(Route.ROUTE_ID);
             if (route != null)
             {
-                context.Entry(Route);
+                context.Entry(route).CurrentValues.SetValues(Route);
+                context.SaveChanges();
                 return true;
             }
             else

@@ -1,0 +1,7 @@
+namespace DATAMODEL
+{
+    public partial class GOOD
+    {
+        public int ID { get; set; }
+    }
+}
