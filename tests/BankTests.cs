@@ -69,6 +69,7 @@ namespace BusinessLayer.Tests
             int route = Route();
             int branch = Branch(route);
             var bank = new BankBO();
+            Assert.Equal(0, bank.GetPymentByVBID(branch) + bank.getcheeckAmontBYVBID(branch) + bank.getcheeckandAmontBYVBID(branch));
             int advance = Advance(branch, 5000, Day).ID;
             Cheque(branch, 20000, Day.AddDays(10));
             Entry(route, branch, Day, 10);

@@ -47,6 +47,7 @@ namespace BusinessLayer.Tests
             Assert.Equal(new int?[] { earlier, later }, reports.GetVendorReports(branch, Day.AddDays(-5), Day).Select(v => v.R_ENTRY_ID));
             Assert.Equal(new[] { later, earlier }, reports.GetRouteReports(route, Day.AddDays(-5), Day).Select(e => e.ID).Order());
             Assert.Equal(branch, reports.GetLeavesReport(route).Single().VENDOR_BRANCH_ID);
+            Assert.Empty(reports.GetLeavesReport(99));
         }
 
         [Fact]

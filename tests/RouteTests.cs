@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using BusinessEntities;
 using BusinessEntities.EntityBO;
 using BusinessEntities.SettingBO;
 using DATAMODEL;
@@ -33,6 +34,7 @@ namespace BusinessLayer.Tests
             Assert.False(routes.AddRoutes(""));
             Assert.Equal(1, routes.GetTotalRoutes());
             Assert.Null(routes.GetRoutByName("East"));
+            Assert.Null(routes.getRouteNameByID(99));
             Assert.False(routes.EditRouteByID(new ROUTE { ROUTE_ID = 99, NAME = "East" }));
         }
 
@@ -45,6 +47,7 @@ namespace BusinessLayer.Tests
             settings.AddnewDriver(new VEHICLE { VEHICLE_NO = "LHR-1" });
             var header = new RouteBO().GetRouteHeaderByID(route, settings.getAllDrivers()[0].DRIVER_ID, settings.getAllVehicles()[0].VEHICLE_ID, "10-12-2026");
             Assert.Equal(("North", "Aslam", "LHR-1", "10-12-2026"), (header.RouteName, header.DriverName, header.VehicleNo, header.Entry_Date));
+            Assert.Null(new GeneralBO().getRouteNameByID(99) ?? new GeneralBO().getDriverByID(99) ?? new GeneralBO().getVehicleByID(99));
         }
 
         [Fact]

@@ -12,33 +12,37 @@ namespace BusinessLayer.Tests
         {
             int type = Save(new STATIONARY_TYPES { STATIONARY_NAME = "Slip book" }).ID;
             var stationary = new StationaryBO();
-            Assert.True(stationary.AddnewStock(1, 1000, type));
+            Assert.True(stationary.AddnewStock(101, 1000, type));
             var stock = stationary.getMainStock().Single();
-            Assert.Equal(("Slip book", 1L, 1000L, 1000L), (stock.STATIONARY_NAME, stock.START_M_SERIAL, stock.END_M_SERIAL, stock.CURRENT_STOCK));
+            Assert.Equal(("Slip book", 101L, 1000L, 900L), (stock.STATIONARY_NAME, stock.START_M_SERIAL, stock.END_M_SERIAL, stock.CURRENT_STOCK));
             Assert.Equal(1, stationary.GetTotalStationary());
             Assert.Equal(1, StationaryBO.GetTotalMainSt());
             Assert.Single(stationary.getStationaryStock());
             Assert.Single(StationaryBO.getAllStock());
-            Assert.Equal(1, stationary.getCurrentStartSerialByStockID(type));
+            Assert.Equal(101, stationary.getCurrentStartSerialByStockID(type));
             Assert.Equal(1000, stationary.getCurrentEndSerialByStockID(type));
             Assert.True(stationary.AddnewMainStock(stock.ST_MAIN_STOCK_ID, 2000));
             var extended = stationary.GetmainStockByID(stock.ST_MAIN_STOCK_ID);
-            Assert.Equal((2000L, 1999L), (extended.END_M_SERIAL.Value, extended.CURRENT_STOCK.Value));
+            Assert.Equal((2000L, 1900L), (extended.END_M_SERIAL.Value, extended.CURRENT_STOCK.Value));
             using (var db = new db_dalviDorEntities())
             {
                 var before = db.BP_MAIN_STOCK.Single();
-                Assert.Equal((1L, 1000L), (before.START_SR.Value, before.END_SR.Value));
+                Assert.Equal((101L, 1000L), (before.START_SR.Value, before.END_SR.Value));
             }
         }
 
         [Fact]
-        public void MainStockRefusesAStockedTypeAndAnUnknownStock()
+        public void MainStockRefusesAStockedTypeUntilUsedUpAndAnUnknownStock()
         {
             int type = SlipStock();
             var stationary = new StationaryBO();
             Assert.False(stationary.AddnewStock(1001, 2000, type));
             Assert.False(stationary.AddnewMainStock(99, 2000));
             Assert.Equal(1, stationary.GetTotalStationary());
+            stationary.AddIssueStockByStockID(type, 1000, Route());
+            Assert.True(stationary.AddnewStock(1101, 2000, type));
+            var stock = stationary.getMainStock().Single();
+            Assert.Equal((1101L, 900L), (stock.CURRENT_START_SR, stock.CURRENT_STOCK));
         }
 
         [Fact]
@@ -61,7 +65,8 @@ namespace BusinessLayer.Tests
             Assert.Equal(id, stationary.getIssueStockByDate(stationary.getIssueStockByID(id).DATE.Value).ST_ISSUE_STK_ID);
             Assert.Equal(id, new RouteBO().GetIssueStockByRouteID(route, book.DATE.Value).ST_ISSUE_STK_ID);
             Assert.Equal(1, new RouteBO().getAllUsedSlipsByISSueStID(id).Single().SLIP_NO);
-            Assert.Equal(101, stationary.GetmainStockByID(book.ST_M_STK_ID.Value).CURRENT_START_SR);
+            var main = stationary.GetmainStockByID(book.ST_M_STK_ID.Value);
+            Assert.Equal((101L, 900L), (main.CURRENT_START_SR, main.CURRENT_STOCK));
         }
 
         [Fact]
@@ -89,6 +94,7 @@ namespace BusinessLayer.Tests
             Entry(route, branch, Day, 5, slip: -1, bookId: book);
             var stationary = new StationaryBO();
             Assert.True(stationary.CancelSlips(new[] { "2" }, book));
+            Assert.Throws<System.FormatException>(() => stationary.CancelSlips(new[] { "" }, book));
             Assert.Equal(2, stationary.GetAllCancelSlipByIssueStkID(book).Single().CANCEL_NO);
             Assert.Single(stationary.GetAllCnceledSlipsByISSueSTID(book));
             Assert.Equal(new long[] { 1 }, stationary.GetAllUsedSlipdsByISSueID(book));

@@ -120,7 +120,7 @@ namespace BusinessEntities.EntityBO
         {
             context = new db_dalviDorEntities();
             var payments = context.PYMENTs.Where(bnkk => bnkk.V_BRANCH_ID == VBID && bnkk.IS_ACTIVE == true).Sum(p => p.ADVANCE_AMOUNT);
-            double payamount = (double)payments.Value;
+            double payamount = (double)payments.GetValueOrDefault();
             double reciveAmount = 0;
             try
             {
@@ -139,7 +139,7 @@ namespace BusinessEntities.EntityBO
             context = new db_dalviDorEntities();
 
             var amounts = context.BANK_RECORDS.Where(bnkk => bnkk.V_BRANCH_ID == VBID && bnkk.STATUS == 1 && bnkk.IS_ACTIVE == true).Sum(p => p.AMOUNT);
-            double checamount = (double)amounts.Value;
+            double checamount = (double)amounts.GetValueOrDefault();
             double reciveAmount = 0;
             try
             {
@@ -157,12 +157,12 @@ namespace BusinessEntities.EntityBO
         {
             context = new db_dalviDorEntities();
             var amounts = context.BANK_RECORDS.Where(bnkk => bnkk.V_BRANCH_ID == VBID && bnkk.STATUS == 1 && bnkk.IS_ACTIVE == true).Sum(p => p.AMOUNT);
-            double checamount = (double)amounts.Value;
+            double checamount = (double)amounts.GetValueOrDefault();
 
             var payments = context.PYMENTs.Where(bnkk => bnkk.V_BRANCH_ID == VBID && bnkk.IS_ACTIVE == true).Sum(p => p.ADVANCE_AMOUNT);
-            double payamount = (double)payments.Value;
+            double payamount = (double)payments.GetValueOrDefault();
 
-            double reciveAmount = (double)context.VENDOR_ROUTE_ENTRY.Where(vre => vre.V_BRANCH_ID == VBID && vre.IS_VERIFY == true).Sum(tw => tw.V_WEIGHT * tw.RATE).Value;
+            double reciveAmount = (double)context.VENDOR_ROUTE_ENTRY.Where(vre => vre.V_BRANCH_ID == VBID && vre.IS_VERIFY == true).Sum(tw => tw.V_WEIGHT * tw.RATE).GetValueOrDefault();
 
             double total = checamount + payamount - reciveAmount;
             return total;

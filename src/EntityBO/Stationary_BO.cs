@@ -49,7 +49,7 @@ namespace BusinessEntities.EntityBO
                 bp_form.M_ST_ID = stks.ST_MAIN_STOCK_ID;
                 context.BP_MAIN_STOCK.Add(bp_form);
 
-                stks.CURRENT_STOCK = End_SR - stks.CURRENT_START_SR;
+                stks.CURRENT_STOCK = End_SR - stks.CURRENT_START_SR + 1;
                 stks.END_M_SERIAL = End_SR;
                 context.Entry(stks).State = System.Data.Entity.EntityState.Modified;
                 context.SaveChanges();
@@ -131,7 +131,7 @@ namespace BusinessEntities.EntityBO
                 if (Search_This_Stock == null)
                 {
 
-                    stk.CURRENT_STOCK = End_Serial;
+                    stk.CURRENT_STOCK = End_Serial - st_Serial + 1;
                     stk.DATE = DateTime.Now;
                     stk.END_M_SERIAL = End_Serial;
                     stk.START_M_SERIAL = st_Serial;
@@ -141,14 +141,16 @@ namespace BusinessEntities.EntityBO
                     context.SaveChanges();
                     return true;
                 }
-                else if (stk != null && stk.CURRENT_STOCK == 0 && stk.END_M_SERIAL < st_Serial)
+                else if (Search_This_Stock.CURRENT_STOCK == 0 && Search_This_Stock.END_M_SERIAL < st_Serial)
                 {
+                    stk = Search_This_Stock;
                     stk.CURRENT_STOCK = End_Serial - st_Serial + 1;
                     stk.DATE = DateTime.Now;
                     stk.END_M_SERIAL = End_Serial;
                     stk.START_M_SERIAL = st_Serial;
+                    stk.CURRENT_START_SR = st_Serial;
                     stk.ST_TYPE_ID = st_ID;
-                    context.ST_MAIN_STOCK.Add(stk);
+                    context.Entry(stk).State = System.Data.Entity.EntityState.Modified;
                     context.SaveChanges();
                     return true;
                 }
@@ -316,7 +318,7 @@ namespace BusinessEntities.EntityBO
                 ST_MAIN_STOCK s_m_stock = context.ST_MAIN_STOCK.Where(m_stk => m_stk.ST_TYPE_ID == st_type_ID).FirstOrDefault();
                 Int64 strt_sr = s_m_stock.CURRENT_START_SR.Value;
                 s_m_stock.CURRENT_START_SR = issue_start_sr + 1;
-                s_m_stock.CURRENT_STOCK = s_m_stock.END_M_SERIAL - issue_start_sr + 1;
+                s_m_stock.CURRENT_STOCK = s_m_stock.END_M_SERIAL - issue_start_sr;
                 context.ST_MAIN_STOCK.Attach(s_m_stock);
                 context.Entry(s_m_stock).State = System.Data.Entity.EntityState.Modified;
                 context.SaveChanges();
@@ -380,6 +382,7 @@ namespace BusinessEntities.EntityBO
         public bool CancelSlips(string[] slips, int IssueSt_ID)
         {
             context = new db_dalviDorEntities();
+            Array.ConvertAll(slips, Int64.Parse); // every entry must be a serial before the old list is removed
             List<CANCEL_SLIP> slip_obj = context.CANCEL_SLIP.Where(cs => cs.ISSUE_ST_ID == IssueSt_ID).ToList();
             context.CANCEL_SLIP.RemoveRange(slip_obj);
             context.SaveChanges();

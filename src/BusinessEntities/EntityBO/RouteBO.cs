@@ -12,7 +12,7 @@ namespace BusinessEntities.EntityBO
         public string getRouteNameByID(int RID)
         {
             context = new db_dalviDorEntities();
-            string rt_name = context.ROUTES.Where(rt => rt.ROUTE_ID == RID).FirstOrDefault().NAME;
+            string rt_name = context.ROUTES.Where(rt => rt.ROUTE_ID == RID).FirstOrDefault()?.NAME;
             return rt_name;
         }
         public ROUTE getRouteByID(int RID)

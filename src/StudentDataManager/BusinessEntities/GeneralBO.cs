@@ -15,7 +15,7 @@ namespace BusinessEntities
         {
             context = new db_dalviDorEntities();
             string rn;
-            rn = context.ROUTES.Where(rt => rt.ROUTE_ID == RID).FirstOrDefault().NAME;
+            rn = context.ROUTES.Where(rt => rt.ROUTE_ID == RID).FirstOrDefault()?.NAME;
 
             return rn;
         }
@@ -23,7 +23,7 @@ namespace BusinessEntities
        {
            context = new db_dalviDorEntities();
            string rn;
-           rn = context.VEHICLEs.Where(rt => rt.VEHICLE_ID == VID).FirstOrDefault().VEHICLE_NO;
+           rn = context.VEHICLEs.Where(rt => rt.VEHICLE_ID == VID).FirstOrDefault()?.VEHICLE_NO;
 
            return rn;
        }
@@ -32,7 +32,7 @@ namespace BusinessEntities
        {
            context = new db_dalviDorEntities();
            string rn;
-           rn = context.DRIVERs.Where(rt => rt.DRIVER_ID == DID).FirstOrDefault().DR_NAME;
+           rn = context.DRIVERs.Where(rt => rt.DRIVER_ID == DID).FirstOrDefault()?.DR_NAME;
 
            return rn;
        }

@@ -40,7 +40,7 @@ namespace BusinessEntities.EntityBO
         public List<DATAMODEL.VENDOR_BRANCH> GetLeavesReport(int ROUTEID)
         {
             context = new DATAMODEL.db_dalviDorEntities();
-            var list = context.ROUTES.Where(r => r.ROUTE_ID == ROUTEID).FirstOrDefault().VENDOR_BRANCH.ToList();
+            var list = context.ROUTES.Where(r => r.ROUTE_ID == ROUTEID).FirstOrDefault()?.VENDOR_BRANCH.ToList() ?? new List<DATAMODEL.VENDOR_BRANCH>();
             return list;
         }
 
