@@ -14,16 +14,11 @@ namespace BusinessEntities.EntityBO
             try
             {
                 this.context = new db_dalviDorEntities();
-                List<ROUTE_ENTREES> list = this.context.ROUTE_ENTREES.Where<ROUTE_ENTREES>(re => re.ROUTE_ID == RouteID).ToList<ROUTE_ENTREES>();
-                List<VENDOR_ROUTE_ENTRY> list2 = this.context.VENDOR_ROUTE_ENTRY.Where<VENDOR_ROUTE_ENTRY>(vre => ((vre.ROUTE_ENTREES.ROUTE_ID == RouteID) && (vre.ROUTE_ENTREES.ENTRY_DATE >= start_date)) && (vre.ROUTE_ENTREES.ENTRY_DATE <= End_date)).ToList<VENDOR_ROUTE_ENTRY>();
-                list2.ForEach(delegate (VENDOR_ROUTE_ENTRY a) {
-                    a.RATE = new double?(Rate);
-                });
+                List<VENDOR_ROUTE_ENTRY> vendorEntries = this.context.VENDOR_ROUTE_ENTRY.Where(vre => vre.ROUTE_ENTREES.ROUTE_ID == RouteID && vre.ROUTE_ENTREES.ENTRY_DATE >= start_date && vre.ROUTE_ENTREES.ENTRY_DATE <= End_date).ToList();
+                vendorEntries.ForEach(a => a.RATE = Rate);
                 this.context.SaveChanges();
-                List<VENDOR_BRANCH> list3 = this.context.VENDOR_BRANCH.Where<VENDOR_BRANCH>(vb => vb.ROUTE_ID == RouteID).ToList<VENDOR_BRANCH>();
-                list3.ForEach(delegate (VENDOR_BRANCH vb) {
-                    vb.RATE_FEMAN = new double?(40.0 * Rate);
-                });
+                List<VENDOR_BRANCH> branches = this.context.VENDOR_BRANCH.Where(vb => vb.ROUTE_ID == RouteID).ToList();
+                branches.ForEach(vb => vb.RATE_FEMAN = 40.0 * Rate);
                 this.context.SaveChanges();
                 return true;
             }
@@ -38,14 +33,12 @@ namespace BusinessEntities.EntityBO
             try
             {
                 this.context = new db_dalviDorEntities();
-                List<VENDOR_ROUTE_ENTRY> list = this.context.VENDOR_ROUTE_ENTRY.Where<VENDOR_ROUTE_ENTRY>(vre => ((vre.V_BRANCH_ID == VBID) && (vre.ROUTE_ENTREES.ENTRY_DATE >= start_date)) && (vre.ROUTE_ENTREES.ENTRY_DATE <= End_date)).ToList<VENDOR_ROUTE_ENTRY>();
-                list.ForEach(delegate (VENDOR_ROUTE_ENTRY a) {
-                    a.RATE = new double?(Rate);
-                });
+                List<VENDOR_ROUTE_ENTRY> vendorEntries = this.context.VENDOR_ROUTE_ENTRY.Where(vre => vre.V_BRANCH_ID == VBID && vre.ROUTE_ENTREES.ENTRY_DATE >= start_date && vre.ROUTE_ENTREES.ENTRY_DATE <= End_date).ToList();
+                vendorEntries.ForEach(a => a.RATE = Rate);
                 this.context.SaveChanges();
-                VENDOR_BRANCH venBranch = this.context.VENDOR_BRANCH.Where<VENDOR_BRANCH>(vb => vb.VENDOR_BRANCH_ID == VBID).FirstOrDefault<VENDOR_BRANCH>();
-                venBranch.RATE_FEMAN = new double?(40.0 * Rate);
-                this.context.Entry<VENDOR_BRANCH>(venBranch).State = System.Data.Entity.EntityState.Modified;
+                VENDOR_BRANCH venBranch = this.context.VENDOR_BRANCH.Where(vb => vb.VENDOR_BRANCH_ID == VBID).FirstOrDefault();
+                venBranch.RATE_FEMAN = 40.0 * Rate;
+                this.context.Entry(venBranch).State = System.Data.Entity.EntityState.Modified;
                 this.context.SaveChanges();
                 return true;
             }
@@ -58,17 +51,17 @@ namespace BusinessEntities.EntityBO
         public List<ROUTE_ENTREES> getAllRouteEntries()
         {
             this.context = new db_dalviDorEntities();
-            return (from rte in this.context.ROUTE_ENTREES.OrderByDescending<ROUTE_ENTREES, DateTime?>(rte => rte.ENTRY_DATE)
+            return (from rte in this.context.ROUTE_ENTREES.OrderByDescending(rte => rte.ENTRY_DATE)
                 where rte.IS_VERIFY == false
-                select rte).ToList<ROUTE_ENTREES>();
+                select rte).ToList();
         }
 
         public List<ROUTE_ENTREES> getAllVerifiedRouteEntries()
         {
             this.context = new db_dalviDorEntities();
-            return (from rte in this.context.ROUTE_ENTREES.OrderByDescending<ROUTE_ENTREES, DateTime?>(rte => rte.ENTRY_DATE)
+            return (from rte in this.context.ROUTE_ENTREES.OrderByDescending(rte => rte.ENTRY_DATE)
                 where rte.IS_VERIFY == true
-                select rte).ToList<ROUTE_ENTREES>();
+                select rte).ToList();
         }
 
         public List<VENDOR_ROUTE_ENTRY> getAllVerifiedVendorRouteEntries(int RouteEntryID)
@@ -76,7 +69,7 @@ namespace BusinessEntities.EntityBO
             this.context = new db_dalviDorEntities();
             return (from rte in this.context.VENDOR_ROUTE_ENTRY
                 where (rte.IS_VERIFY == true) && (rte.R_ENTRY_ID == RouteEntryID)
-                select rte).ToList<VENDOR_ROUTE_ENTRY>();
+                select rte).ToList();
         }
 
         public List<VENDOR_ROUTE_ENTRY> getAllVendorRouteEntries(int RouteEntryID)
@@ -84,15 +77,15 @@ namespace BusinessEntities.EntityBO
             this.context = new db_dalviDorEntities();
             return (from rte in this.context.VENDOR_ROUTE_ENTRY
                 where (rte.IS_VERIFY == false) && (rte.R_ENTRY_ID == RouteEntryID)
-                select rte).ToList<VENDOR_ROUTE_ENTRY>();
+                select rte).ToList();
         }
 
         public bool EditRouteEntry(double m_W, int id)
         {
             this.context = new db_dalviDorEntities();
-            ROUTE_ENTREES route = this.context.ROUTE_ENTREES.Where<ROUTE_ENTREES>(rte => rte.ID == id).FirstOrDefault<ROUTE_ENTREES>();
-            route.Machine_W = new double?(m_W);
-            this.context.Entry<ROUTE_ENTREES>(route).State = System.Data.Entity.EntityState.Modified;
+            ROUTE_ENTREES route = this.context.ROUTE_ENTREES.Where(rte => rte.ID == id).FirstOrDefault();
+            route.Machine_W = m_W;
+            this.context.Entry(route).State = System.Data.Entity.EntityState.Modified;
             this.context.SaveChanges();
             return true;
         }
@@ -100,10 +93,10 @@ namespace BusinessEntities.EntityBO
         public ROUTE_ENTREES EditVendorEntry(double T_W, double m_w, int id)
         {
             this.context = new db_dalviDorEntities();
-            ROUTE_ENTREES rte = this.context.ROUTE_ENTREES.Where<ROUTE_ENTREES>(route => route.ID == id).FirstOrDefault<ROUTE_ENTREES>();
-            rte.TOTAL_W = new double?(T_W);
-            rte.Machine_W = new double?(m_w);
-            this.context.Entry<ROUTE_ENTREES>(rte).State = System.Data.Entity.EntityState.Modified;
+            ROUTE_ENTREES rte = this.context.ROUTE_ENTREES.Where(route => route.ID == id).FirstOrDefault();
+            rte.TOTAL_W = T_W;
+            rte.Machine_W = m_w;
+            this.context.Entry(rte).State = System.Data.Entity.EntityState.Modified;
             this.context.SaveChanges();
             return rte;
         }
@@ -111,9 +104,9 @@ namespace BusinessEntities.EntityBO
         public bool EditAllVendorRouteEntry(int id, double V_w)
         {
             this.context = new db_dalviDorEntities();
-            VENDOR_ROUTE_ENTRY rte = this.context.VENDOR_ROUTE_ENTRY.Where<VENDOR_ROUTE_ENTRY>(route => route.R_ENTRY_V_BRANCH_ID == id).FirstOrDefault<VENDOR_ROUTE_ENTRY>();
-            rte.V_WEIGHT = new double?(V_w);
-            this.context.Entry<VENDOR_ROUTE_ENTRY>(rte).State = System.Data.Entity.EntityState.Modified;
+            VENDOR_ROUTE_ENTRY rte = this.context.VENDOR_ROUTE_ENTRY.Where(route => route.R_ENTRY_V_BRANCH_ID == id).FirstOrDefault();
+            rte.V_WEIGHT = V_w;
+            this.context.Entry(rte).State = System.Data.Entity.EntityState.Modified;
             this.context.SaveChanges();
             return true;
         }
@@ -121,12 +114,12 @@ namespace BusinessEntities.EntityBO
         public bool OKVendorEntriesBYRouteEntryID(int REID)
         {
             this.context = new db_dalviDorEntities();
-            IQueryable<VENDOR_ROUTE_ENTRY> source = this.context.VENDOR_ROUTE_ENTRY.Where<VENDOR_ROUTE_ENTRY>(vre => vre.R_ENTRY_ID == REID);
-            ROUTE_ENTREES route = this.context.ROUTE_ENTREES.Where<ROUTE_ENTREES>(vre => vre.ID == REID).FirstOrDefault<ROUTE_ENTREES>();
+            IQueryable<VENDOR_ROUTE_ENTRY> vendorEntries = this.context.VENDOR_ROUTE_ENTRY.Where(vre => vre.R_ENTRY_ID == REID);
+            ROUTE_ENTREES route = this.context.ROUTE_ENTREES.Where(rte => rte.ID == REID).FirstOrDefault();
             route.IS_VERIFY = true;
-            this.context.Entry<ROUTE_ENTREES>(route).State = System.Data.Entity.EntityState.Modified;
+            this.context.Entry(route).State = System.Data.Entity.EntityState.Modified;
             this.context.SaveChanges();
-            source.ToList<VENDOR_ROUTE_ENTRY>().ForEach(a => a.IS_VERIFY = true);
+            vendorEntries.ToList().ForEach(a => a.IS_VERIFY = true);
             this.context.SaveChanges();
             return true;
         }
