@@ -13,8 +13,8 @@ namespace BusinessEntities.DropDownBO
         public List<BANKS_NAME> getAllBanks()
         {
             context = new db_dalviDorEntities();
-            var BAnks = context.BANKS_NAME.ToList();
-            return BAnks;
+            var banks = context.BANKS_NAME.ToList();
+            return banks;
         }
         public static List<BANKS_NAME> AllBanks()
         {
@@ -27,8 +27,8 @@ namespace BusinessEntities.DropDownBO
         public List<VEHICLE> getALLVehicles()
         {
             context = new db_dalviDorEntities();
-            var avehicles = context.VEHICLEs.ToList();
-            return avehicles;
+            var vehicles = context.VEHICLEs.ToList();
+            return vehicles;
         }
         public static List<VEHICLE> ALLVehicles()
         {
@@ -41,8 +41,8 @@ namespace BusinessEntities.DropDownBO
         public List<ST_ISSUE_STOCK> getALLDates()
         {
             context = new db_dalviDorEntities();
-            var avehicles = context.ST_ISSUE_STOCK.Where(st => st.STATUS==1).ToList();
-            return avehicles;
+            var activeStocks = context.ST_ISSUE_STOCK.Where(st => st.STATUS==1).ToList();
+            return activeStocks;
         }
         public static List<ST_ISSUE_STOCK> AllRouteDates()
         {
@@ -55,8 +55,8 @@ namespace BusinessEntities.DropDownBO
         public List<GOOD> getALLGoods()
         {
             context = new db_dalviDorEntities();
-            var avehicles = context.GOODS.ToList();
-            return avehicles;
+            var goods = context.GOODS.ToList();
+            return goods;
         }
         public static List<GOOD> AllGoods()
         {
@@ -69,8 +69,8 @@ namespace BusinessEntities.DropDownBO
         public List<DRIVER> getALLDrivers()
         {
             context = new db_dalviDorEntities();
-            var avehicles = context.DRIVERs.ToList();
-            return avehicles;
+            var drivers = context.DRIVERs.ToList();
+            return drivers;
         }
         public static List<DRIVER> AllDrivers()
         {
@@ -83,8 +83,8 @@ namespace BusinessEntities.DropDownBO
         public List<VENDOR_BRANCH> getALLVendor_Branches()
         {
             context = new db_dalviDorEntities();
-            var avehicles = context.VENDOR_BRANCH.ToList();
-            return avehicles;
+            var branches = context.VENDOR_BRANCH.ToList();
+            return branches;
         }
         public static List<VENDOR_BRANCH> AllVendor_Branches()
         {
@@ -97,8 +97,8 @@ namespace BusinessEntities.DropDownBO
         public List<ROUTE> getALLRoutes()
         {
             context = new db_dalviDorEntities();
-            var avehicles = context.ROUTES.ToList();
-            return avehicles;
+            var routes = context.ROUTES.ToList();
+            return routes;
         }
         public static List<ROUTE> AllRoutes()
         {
