@@ -3,7 +3,6 @@ using DATAMODEL.CUSTOM_MODEL;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Cryptography.X509Certificates;
 
 namespace BusinessEntities.EntityBO
 {
@@ -20,21 +19,21 @@ namespace BusinessEntities.EntityBO
 
         public static int GetPostDatedCheques()
         {
-            BankBO blobj = new BankBO();
-            return blobj.GetTotalPostDatedCheques();
+            BankBO bankBo = new BankBO();
+            return bankBo.GetTotalPostDatedCheques();
         }
         public List<BANK_TO_BANK_TRANSCT> GetAllBankToBankTransact(int bankid)
         {
             context = new db_dalviDorEntities();
-            List<BANK_TO_BANK_TRANSCT> bnkrcord = context.BANK_TO_BANK_TRANSCT.Where(bnk => bnk.BANKID_FROM == bankid || bnk.BANKID_TO==bankid).ToList();
-            return bnkrcord;
+            List<BANK_TO_BANK_TRANSCT> transfers = context.BANK_TO_BANK_TRANSCT.Where(bnk => bnk.BANKID_FROM == bankid || bnk.BANKID_TO==bankid).ToList();
+            return transfers;
         }
 
         public List<BANK_RECORDS> GetAllBankRecords()
         {
             context = new db_dalviDorEntities();
-            List<BANK_RECORDS> bnkrcord = context.BANK_RECORDS.OrderBy(bnk=>bnk.CASH_DATE).Where(bnkk => bnkk.STATUS == 1).ToList();
-            return bnkrcord;
+            List<BANK_RECORDS> bankRecords = context.BANK_RECORDS.OrderBy(bnk=>bnk.CASH_DATE).Where(bnkk => bnkk.STATUS == 1).ToList();
+            return bankRecords;
         }
 
         public bool CancelChequeByID(int Bank_ID)
@@ -124,7 +123,7 @@ namespace BusinessEntities.EntityBO
             double reciveAmount = 0;
             try
             {
-                reciveAmount = (double)context.VENDOR_ROUTE_ENTRY.Where(vre => vre.V_BRANCH_ID == VBID && vre.IS_VERIFY == true).Sum(tw => tw.V_WEIGHT * tw.RATE).Value;
+                reciveAmount = context.VENDOR_ROUTE_ENTRY.Where(vre => vre.V_BRANCH_ID == VBID && vre.IS_VERIFY == true).Sum(tw => tw.V_WEIGHT * tw.RATE).Value;
             }
             catch (Exception)
             {
@@ -143,7 +142,7 @@ namespace BusinessEntities.EntityBO
             double reciveAmount = 0;
             try
             {
-                reciveAmount = (double)context.VENDOR_ROUTE_ENTRY.Where(vre =>vre.V_BRANCH_ID==VBID && vre.IS_VERIFY == true).Sum(tw => tw.V_WEIGHT * tw.RATE).Value;
+                reciveAmount = context.VENDOR_ROUTE_ENTRY.Where(vre =>vre.V_BRANCH_ID==VBID && vre.IS_VERIFY == true).Sum(tw => tw.V_WEIGHT * tw.RATE).Value;
             }
             catch (Exception)
             {
@@ -162,7 +161,7 @@ namespace BusinessEntities.EntityBO
             var payments = context.PYMENTs.Where(bnkk => bnkk.V_BRANCH_ID == VBID && bnkk.IS_ACTIVE == true).Sum(p => p.ADVANCE_AMOUNT);
             double payamount = (double)payments.GetValueOrDefault();
 
-            double reciveAmount = (double)context.VENDOR_ROUTE_ENTRY.Where(vre => vre.V_BRANCH_ID == VBID && vre.IS_VERIFY == true).Sum(tw => tw.V_WEIGHT * tw.RATE).GetValueOrDefault();
+            double reciveAmount = context.VENDOR_ROUTE_ENTRY.Where(vre => vre.V_BRANCH_ID == VBID && vre.IS_VERIFY == true).Sum(tw => tw.V_WEIGHT * tw.RATE).GetValueOrDefault();
 
             double total = checamount + payamount - reciveAmount;
             return total;
@@ -213,7 +212,7 @@ namespace BusinessEntities.EntityBO
                 {
                     vendorCrdbt.TotalDebit = (double)entity.PYMENTs.Where(p => p.IS_ACTIVE == true).ToList().Sum(pmt => pmt.ADVANCE_AMOUNT).Value + (double)entity.BANK_RECORDS.Where(p => p.IS_ACTIVE == true && p.STATUS==1).ToList().Sum(pmt => pmt.AMOUNT).Value;
                 }                
-                vendorCrdbt.Totalcredit = (double)entity.VENDOR_ROUTE_ENTRY.ToList().Sum(vre => vre.V_WEIGHT * vre.RATE).Value;
+                vendorCrdbt.Totalcredit = entity.VENDOR_ROUTE_ENTRY.ToList().Sum(vre => vre.V_WEIGHT * vre.RATE).Value;
                 vendorCrdbt.V_BRANCH_ID = entity.VENDOR_BRANCH_ID;
                 vendorCrdbt.VENDOR_ID = entity.VENDOR_ID.Value;
             }
@@ -227,17 +226,15 @@ namespace BusinessEntities.EntityBO
         public bool BankTransaction(BANK_TO_BANK_TRANSCT bnk)
         {
             context = new db_dalviDorEntities();
-            var BANKID_TOS = context.BANK_TO_BANK_TRANSCT.Where(b => b.BANKID_FROM == bnk.BANKID_FROM).ToList();
-            var BANK_TOS = context.BANK_TO_BANK_TRANSCT.Where(m => m.BANKID_TO ==bnk.BANKID_FROM).ToList();
+            var sentTransfers = context.BANK_TO_BANK_TRANSCT.Where(b => b.BANKID_FROM == bnk.BANKID_FROM).ToList();
+            var receivedTransfers = context.BANK_TO_BANK_TRANSCT.Where(m => m.BANKID_TO ==bnk.BANKID_FROM).ToList();
             if (bnk.BANKID_TO!=bnk.BANKID_FROM && bnk.AMOUNT>0)
             {
-                decimal? Sourcecredit = BANK_TOS.Sum(am => am.AMOUNT);
-                decimal? Sourcedebit = BANKID_TOS.Sum(bnk_a => bnk_a.AMOUNT);
+                decimal? Sourcecredit = receivedTransfers.Sum(am => am.AMOUNT);
+                decimal? Sourcedebit = sentTransfers.Sum(bnk_a => bnk_a.AMOUNT);
                 decimal? Sourcetotal = Sourcecredit - Sourcedebit;
 
-                decimal? reciever = bnk.AMOUNT;
-
-                if (Sourcetotal>reciever)
+                if (Sourcetotal>bnk.AMOUNT)
                 {
                     context.BANK_TO_BANK_TRANSCT.Add(bnk);
                     context.SaveChanges();
