@@ -14,27 +14,18 @@ namespace BusinessEntities
         public String getRouteNameByID(int RID)
         {
             context = new db_dalviDorEntities();
-            string rn;
-            rn = context.ROUTES.Where(rt => rt.ROUTE_ID == RID).FirstOrDefault()?.NAME;
-
-            return rn;
+            return context.ROUTES.Where(rt => rt.ROUTE_ID == RID).FirstOrDefault()?.NAME;
         }
        public String getVehicleByID(int VID)
        {
            context = new db_dalviDorEntities();
-           string rn;
-           rn = context.VEHICLEs.Where(rt => rt.VEHICLE_ID == VID).FirstOrDefault()?.VEHICLE_NO;
-
-           return rn;
+           return context.VEHICLEs.Where(vh => vh.VEHICLE_ID == VID).FirstOrDefault()?.VEHICLE_NO;
        }
 
        public String getDriverByID(int DID)
        {
            context = new db_dalviDorEntities();
-           string rn;
-           rn = context.DRIVERs.Where(rt => rt.DRIVER_ID == DID).FirstOrDefault()?.DR_NAME;
-
-           return rn;
+           return context.DRIVERs.Where(dr => dr.DRIVER_ID == DID).FirstOrDefault()?.DR_NAME;
        }
     }
 }
