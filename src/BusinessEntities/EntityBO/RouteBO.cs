@@ -65,13 +65,13 @@ namespace BusinessEntities.EntityBO
         }
         public static Int32 GetRoutes()
         {
-            RouteBO context = new RouteBO();
-            return context.GetTotalRoutes();
+            RouteBO routeBo = new RouteBO();
+            return routeBo.GetTotalRoutes();
         }
         public static List<ROUTE> GetAllRoutesList()
         {
-            RouteBO context = new RouteBO();
-            return context.GetAllRoutes();
+            RouteBO routeBo = new RouteBO();
+            return routeBo.GetAllRoutes();
         }
 
         public bool EditRouteByID(ROUTE Route)
@@ -111,9 +111,7 @@ namespace BusinessEntities.EntityBO
             context = new db_dalviDorEntities();
 
             try {
-                var VRS = context.VENDOR_ROUTE_ENTRY.Where(VRE => VRE.ISSUE_ST_ID == ISSUE_st_id).ToList();
-              
-                return VRS;
+                return context.VENDOR_ROUTE_ENTRY.Where(VRE => VRE.ISSUE_ST_ID == ISSUE_st_id).ToList();
             }
             catch
             {
@@ -125,8 +123,7 @@ namespace BusinessEntities.EntityBO
             try
             {
                 context = new db_dalviDorEntities();
-                var ISR = context.ST_ISSUE_STOCK.Where(st => st.ROUTE_ID == RouteID &&  st.DATE == dateodRoute && st.STATUS == 1).FirstOrDefault();
-                return ISR;
+                return context.ST_ISSUE_STOCK.Where(st => st.ROUTE_ID == RouteID &&  st.DATE == dateodRoute && st.STATUS == 1).FirstOrDefault();
             }
             catch
             {
