@@ -54,8 +54,8 @@ namespace BusinessEntities.EntityBO
         }
         public static int GetVendors()
         {
-            VendorBO db = new VendorBO();
-            return db.GetTotalVendors();
+            VendorBO vendorBo = new VendorBO();
+            return vendorBo.GetTotalVendors();
         }
         public VENDOR getVendorImage(int id)
         {
@@ -97,9 +97,9 @@ namespace BusinessEntities.EntityBO
         {
             context = new db_dalviDorEntities();
             List<VENDORCM> allVendors = new List<VENDORCM>();
-            var relasultentiry = context.VENDOR_BRANCH.Join(context.VENDORs, vender => vender.VENDOR_ID, vendr => vendr.VENDOR_ID, (vender, vendr) => new { vender, vendr })
-                .Join(context.ROUTES, h => h.vender.ROUTE_ID, route => route.ROUTE_ID, (h, route)=> new{h.vender.VENDOR_BRANCH_ID,h.vender.VENDOR_ID,h.vender.ROUTE_ID,h.vender.RATE_FEMAN,h.vender.PHONE_NO,h.vender.VBNAME,h.vender.ADDRESS,route.NAME,h.vender.IS_FIRST_BRANCH}).ToList();
-                foreach (var item in relasultentiry)
+            var branchesWithRoutes = context.VENDOR_BRANCH.Join(context.VENDORs, branch => branch.VENDOR_ID, vendor => vendor.VENDOR_ID, (branch, vendor) => new { branch, vendor })
+                .Join(context.ROUTES, h => h.branch.ROUTE_ID, route => route.ROUTE_ID, (h, route)=> new{h.branch.VENDOR_BRANCH_ID,h.branch.VENDOR_ID,h.branch.ROUTE_ID,h.branch.RATE_FEMAN,h.branch.PHONE_NO,h.branch.VBNAME,h.branch.ADDRESS,route.NAME,h.branch.IS_FIRST_BRANCH}).ToList();
+                foreach (var item in branchesWithRoutes)
                 {
                     VENDORCM v = new VENDORCM();
                     v.ADDRESS = item.ADDRESS;
@@ -117,8 +117,8 @@ namespace BusinessEntities.EntityBO
         }
         public static int GetVendorContractNoBYVBID(int id)
         {
-            VendorBO db = new VendorBO();
-            VENDOR_BRANCH vb = db.GetVendorBranchByID(id);
+            VendorBO vendorBo = new VendorBO();
+            VENDOR_BRANCH vb = vendorBo.GetVendorBranchByID(id);
             if (vb != null)
             {
                 return vb.CONTRACT_NO.Value;
@@ -221,7 +221,7 @@ namespace BusinessEntities.EntityBO
         public double GetVnedorRateByID(int VBID)
         {
             context = new db_dalviDorEntities();
-           double r = (double)context.VENDOR_BRANCH.Where(v => v.VENDOR_BRANCH_ID == VBID).FirstOrDefault().RATE_FEMAN.Value;
+           double r = context.VENDOR_BRANCH.Where(v => v.VENDOR_BRANCH_ID == VBID).FirstOrDefault().RATE_FEMAN.Value;
            return r/40;
         }
 
