@@ -28,11 +28,11 @@ namespace BusinessEntities.EntityBO
             List<DATAMODEL.ROUTE_ENTREES> list = new List<DATAMODEL.ROUTE_ENTREES>();
             context = new DATAMODEL.db_dalviDorEntities();
 
-            var vb = context.ROUTES.Where(rt => rt.ROUTE_ID == RouteID).FirstOrDefault();
+            var route = context.ROUTES.Where(rt => rt.ROUTE_ID == RouteID).FirstOrDefault();
 
-            if (vb != null)
+            if (route != null)
             {
-                list = vb.ROUTE_ENTREES.Where(v => v.IS_VERIFY == true && v.ENTRY_DATE >= S_date && v.ENTRY_DATE <= E_date ).ToList();
+                list = route.ROUTE_ENTREES.Where(v => v.IS_VERIFY == true && v.ENTRY_DATE >= S_date && v.ENTRY_DATE <= E_date ).ToList();
             }
             return list;
         }
