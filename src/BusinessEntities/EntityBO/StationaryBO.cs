@@ -18,7 +18,7 @@ namespace BusinessEntities.EntityBO
         public int GetTotalStationary()
         {
             context = new db_dalviDorEntities();
-            int result = context.ST_MAIN_STOCK.Count<ST_MAIN_STOCK>();
+            int result = context.ST_MAIN_STOCK.Count();
             return result;
         }
 
@@ -32,7 +32,7 @@ namespace BusinessEntities.EntityBO
         public int CountIssueStationar()
         {
             context = new db_dalviDorEntities();
-            int result = context.ST_ISSUE_STOCK.Count<ST_ISSUE_STOCK>();
+            int result = context.ST_ISSUE_STOCK.Count();
             return result;
         }
 
@@ -215,8 +215,8 @@ namespace BusinessEntities.EntityBO
         public ST_ISSUE_STOCK getStationaryByID(int St_ID)
         {
             context = new db_dalviDorEntities();
-            ST_ISSUE_STOCK ST_objs = context.ST_ISSUE_STOCK.Where(st => st.ST_ISSUE_STK_ID == St_ID).FirstOrDefault();
-            return ST_objs;
+            ST_ISSUE_STOCK issueStock = context.ST_ISSUE_STOCK.Where(st => st.ST_ISSUE_STK_ID == St_ID).FirstOrDefault();
+            return issueStock;
         }
 
         public List<ST_ISSUE_STOCK> GetAllIssueStationary(int RouteID)
@@ -237,7 +237,7 @@ namespace BusinessEntities.EntityBO
         {
             context = new db_dalviDorEntities();
             List<StationaryIssueCM> st_lst = new List<StationaryIssueCM>();
-            var sat_sel = context.STATIONARY_TYPES.Join(context.ST_ISSUE_STOCK,
+            var issuedStocks = context.STATIONARY_TYPES.Join(context.ST_ISSUE_STOCK,
                 st_type => st_type.ID,
                 st_issue => st_issue.ST_MAIN_STOCK.ST_TYPE_ID, (st_type, st_issue) =>
                      new
@@ -258,7 +258,7 @@ namespace BusinessEntities.EntityBO
 
 
 
-            foreach (var stock in sat_sel)
+            foreach (var stock in issuedStocks)
             {
 
                 Int64 total_serial = stock.END_ISSUE_SERIAL.Value - stock.START_ISSUE_SERIAL.Value + 1;
@@ -272,7 +272,7 @@ namespace BusinessEntities.EntityBO
                 stock_issue_objm.END_ISSUE_SERIAL = stock.END_ISSUE_SERIAL.Value;
                 stock_issue_objm.STATUS = stock.STATUS.Value;
                 stock_issue_objm.ST_ISSUE_STOCK_ID = stock.ST_ISSUE_STK_ID;
-                stock_issue_objm.Current_Sr = (Int64)(total_serial - this.getcurrentIssueSrByID(stock.ST_ISSUE_STK_ID));
+                stock_issue_objm.Current_Sr = total_serial - this.getcurrentIssueSrByID(stock.ST_ISSUE_STK_ID);
                 stock_issue_objm.DATE = stock.DATE.Value;
                 st_lst.Add(stock_issue_objm);
             }
@@ -282,10 +282,9 @@ namespace BusinessEntities.EntityBO
         public long getcurrentIssueSrByID(int id)
         {
             context = new db_dalviDorEntities();
-            int Used_SLips = context.VENDOR_ROUTE_ENTRY.Where(vr => vr.ISSUE_ST_ID == id && vr.SLIP_NO != -1).Select(vr => vr.SLIP_NO).Count();
-            Int64? cnl = (Int64)context.CANCEL_SLIP.Where(cn => cn.ISSUE_ST_ID == id).Select(cn => cn.CANCEL_NO).Count();
-            Int64 rem = Used_SLips + cnl.Value;
-            return rem;
+            int usedSlips = context.VENDOR_ROUTE_ENTRY.Where(vr => vr.ISSUE_ST_ID == id && vr.SLIP_NO != -1).Select(vr => vr.SLIP_NO).Count();
+            int cancelledSlips = context.CANCEL_SLIP.Where(cn => cn.ISSUE_ST_ID == id).Select(cn => cn.CANCEL_NO).Count();
+            return usedSlips + cancelledSlips;
         }
 
 
@@ -410,11 +409,10 @@ namespace BusinessEntities.EntityBO
         public void CheckRemainingSlips(int IssueSt_ID, db_dalviDorEntities context)
         {
             ST_ISSUE_STOCK Issue_object = context.ST_ISSUE_STOCK.Find(IssueSt_ID);
-            long slips_cncnsmD = GetAllCnceledSlipsByISSueSTID(IssueSt_ID).Count() + GetAllUsedSlipdsByISSueID(IssueSt_ID).Count();
+            long cancelledAndUsed = GetAllCnceledSlipsByISSueSTID(IssueSt_ID).Count() + GetAllUsedSlipdsByISSueID(IssueSt_ID).Count();
 
-            Int64 Roam = Issue_object.END_ISSUE_SERIAL.Value - (Issue_object.START_ISSUE_SERIAL - 1).Value - slips_cncnsmD;
-            // Rom =  rest - Cncnsm
-            if (Roam == 0)
+            Int64 remaining = Issue_object.END_ISSUE_SERIAL.Value - (Issue_object.START_ISSUE_SERIAL - 1).Value - cancelledAndUsed;
+            if (remaining == 0)
             {
                 Issue_object.STATUS = 0;
             }
@@ -430,8 +428,8 @@ namespace BusinessEntities.EntityBO
         public List<CANCEL_SLIP> GetAllCnceledSlipsByISSueSTID(int issueid)
         {
             context = new db_dalviDorEntities();
-            var usedSlipss = context.CANCEL_SLIP.Where(ca => ca.ISSUE_ST_ID == issueid).ToList();
-            return usedSlipss;
+            var cancelledSlips = context.CANCEL_SLIP.Where(ca => ca.ISSUE_ST_ID == issueid).ToList();
+            return cancelledSlips;
         }
 
     }
