@@ -381,19 +381,19 @@ namespace BusinessEntities.EntityBO
         public bool CancelSlips(string[] slips, int IssueSt_ID)
         {
             context = new db_dalviDorEntities();
-            Array.ConvertAll(slips, Int64.Parse); // every entry must be a serial before the old list is removed
+            long[] serials = Array.ConvertAll(slips, Int64.Parse); // every entry must be a serial before the old list is removed
             List<CANCEL_SLIP> slip_obj = context.CANCEL_SLIP.Where(cs => cs.ISSUE_ST_ID == IssueSt_ID).ToList();
             context.CANCEL_SLIP.RemoveRange(slip_obj);
             context.SaveChanges();
 
             var lst_slp = new List<CANCEL_SLIP>();
-            foreach (string serial in slips)
+            foreach (long serial in serials)
             {
                 var cancel_op = new CANCEL_SLIP
                 {
                     ISSUE_ST_ID = IssueSt_ID,
                     DATE = DateTime.Now,
-                    CANCEL_NO = Int64.Parse(serial),
+                    CANCEL_NO = serial,
                     CANCLED_BY_ID = 1
 
                 };
